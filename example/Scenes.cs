@@ -181,7 +181,7 @@ public static class Scenes
         egg.AddComponent<Eggs_06ESP>().Egg = egg;
         New("LevelManager").AddComponent<LevelManager_06ESP>().huevoOk = New("huevoOk");
         Box("Portal", 13, 0.5f, 1, 2).AddComponent<Portal_06ESP>().levelToLoad = next;
-        Box("StarShip", 2, 3, 1.5f, 1).AddComponent<StarShip_06ESP>().leveltoLoad = level;
+        Box("StarShip", 10.5f, 3, 1.5f, 1).AddComponent<StarShip_06ESP>().leveltoLoad = level;
         Tagged(Box("KillPlane", 4, -10, 60, 1), "KillPlane");
         Tagged(Box("KillShip", 15.5f, 0.5f, 1, 3), "KillShip");
         New("botones").AddComponent<Menuctrl_06ESP>();

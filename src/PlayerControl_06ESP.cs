@@ -119,7 +119,7 @@ public class PlayerControl_06ESP : MonoBehaviour
 
     void StopMoving()
     {
-        if (Mathf.Abs(rb.velocity.x) > 0.1f)
+        if (Mathf.Abs(rb.velocity.x) > Time.deltaTime * 20f)
         {
             rb.velocity = new Vector2(rb.velocity.x + Time.deltaTime * 20f * -Mathf.Sign(rb.velocity.x), rb.velocity.y);
         }

@@ -83,12 +83,12 @@ public class PlayerController04 : MonoBehaviour {
         mat.mainTextureOffset = mat.mainTextureOffset + new Vector2(scrollSpeed, 0) * Time.deltaTime;
 
         //Tiempo
-        timetxt.GetComponent<Text>().text = string.Format("{0}:{1}",Mathf.FloorToInt(timeLeft/60).ToString("00"), Mathf.FloorToInt(timeLeft%60).ToString("00"));
         if(timeLeft <= 0)
         {            
             gameover();
             return;
         }
+        timetxt.GetComponent<Text>().text = string.Format("{0}:{1}",Mathf.FloorToInt(timeLeft/60).ToString("00"), Mathf.FloorToInt(timeLeft%60).ToString("00"));
 
         timeLeft -= Time.deltaTime;
 
