@@ -8,8 +8,10 @@ public abstract class Play
 {
     static Play() => Scenes.Register();
 
+    // with the keys of the last test let go
     protected static void Load(string scene, int seed = 0)
     {
+        Lines("-");
         Random.InitState(seed);
         Engine.Load(scene);
         Lines("-");
