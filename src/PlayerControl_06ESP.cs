@@ -110,7 +110,7 @@ public class PlayerControl_06ESP : MonoBehaviour
         {
             sr.flipX = false;
         }
-        if (isJumping == false)
+        if (isJumping == false && rb.velocity.y >= 0)
         {
             //change to running anim
             anim.SetInteger("State", 1);
@@ -127,7 +127,7 @@ public class PlayerControl_06ESP : MonoBehaviour
         {
             rb.velocity = new Vector2(0, rb.velocity.y);
         }
-        if (isJumping == false)
+        if (isJumping == false && rb.velocity.y >= 0)
         {
             //change to idle anim
             anim.SetInteger("State", 0);

@@ -66,11 +66,11 @@ public class pasoController : MonoBehaviour {
     {
         ciclistaController[] peatones = FindObjectsOfType<ciclistaController>();
 
+        Destroy(gameObject);
+        semaforoEnVerde();
+        FindObjectOfType<roadGenerator>().stoppedSpawner = false;
         foreach (ciclistaController peat in peatones)
         {
-            Destroy(gameObject);
-            semaforoEnVerde();
-            FindObjectOfType<roadGenerator>().stoppedSpawner = false;
             peat.stopped = false;
             peat.GetComponent<Animator>().SetBool("stopped", false);
         }

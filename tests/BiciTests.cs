@@ -134,6 +134,10 @@ public class BiciTests : Play
         Assert.False(Find<pasoController>());
         Lines("- x200");
         Assert.Empty(Object.FindObjectsOfType<peatonController>());
+        Bici(crossing);
+        Lines("UpArrow x90", "DownArrow x30", "- x150");
+        Assert.Empty(Object.FindObjectsOfType<ciclistaController>());
+        Assert.False(Find<pasoController>());
 
         Bici(1);
         Assert.All(Object.FindObjectsOfType<peatonController>(), p => Assert.True(p.goinRight && p.transform.position.x < 0));
