@@ -31,7 +31,6 @@ public class PlayerControl_06ESP : MonoBehaviour
     void Update()
     {
         isGrounded = (bool)Physics2D.OverlapBox(new Vector2(feet.position.x, feet.position.y), new Vector2(boxWidth, boxHeight), 360, whatIsGround);
-        ShowFalling();
 
         float h = Input.GetAxisRaw("Horizontal");
         if (h != 0)
@@ -42,6 +41,7 @@ public class PlayerControl_06ESP : MonoBehaviour
         {
             StopMoving();
         }
+        ShowFalling();
         if (Input.GetButtonDown("Jump"))
         {
             Jump();
@@ -110,7 +110,7 @@ public class PlayerControl_06ESP : MonoBehaviour
         {
             sr.flipX = false;
         }
-        if (isJumping == false && rb.velocity.y >= 0)
+        if (isJumping == false)
         {
             //change to running anim
             anim.SetInteger("State", 1);
@@ -127,7 +127,7 @@ public class PlayerControl_06ESP : MonoBehaviour
         {
             rb.velocity = new Vector2(0, rb.velocity.y);
         }
-        if (isJumping == false && rb.velocity.y >= 0)
+        if (isJumping == false)
         {
             //change to idle anim
             anim.SetInteger("State", 0);
