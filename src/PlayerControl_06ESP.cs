@@ -30,7 +30,7 @@ public class PlayerControl_06ESP : MonoBehaviour
 
     void Update()
     {
-        isGrounded = (bool)Physics2D.OverlapBox(new Vector2(feet.position.x, feet.position.y), new Vector2(boxWidth, boxHeight), 360, whatIsGround);
+        isGrounded = Physics2D.OverlapBox(new Vector2(feet.position.x, feet.position.y), new Vector2(boxWidth, boxHeight), 360, whatIsGround);
 
         float h = Input.GetAxisRaw("Horizontal");
         if (h != 0)
@@ -88,9 +88,7 @@ public class PlayerControl_06ESP : MonoBehaviour
     void MoveHorizontal(float playerSpeed)
     {
 
-        float appliedForce = 0;
-
-        appliedForce = rb.velocity.x + Time.deltaTime * 20f * playerSpeed;
+        float appliedForce = rb.velocity.x + Time.deltaTime * 20f * playerSpeed;
 
         if (Mathf.Abs(appliedForce) < 3)
         {
