@@ -11,7 +11,7 @@ public class ciclistaController : MonoBehaviour {
         GetComponent<Animator>().SetInteger("rndcycle", Random.Range(0, 3));
         GetComponent<Animator>().SetBool("stopped", false);
         myX = transform.position.x;
-        bool wtf = false;
+        bool insidePaso = false;
 
         //SI INSTANCIA DENTRO DE UN PASO, CAMBIAR DE CARRIL
         pasoController[] pasos = FindObjectsOfType<pasoController>();
@@ -19,10 +19,10 @@ public class ciclistaController : MonoBehaviour {
         {
             if (Vector2.Distance(transform.position, p.transform.position) < 2)
             {
-                wtf = true;
+                insidePaso = true;
             }
         }
-        if (wtf)
+        if (insidePaso)
         {
             transform.position = new Vector2(transform.position.x, transform.position.y + 3);
         }

@@ -64,15 +64,15 @@ public class pasoController : MonoBehaviour {
 
     public void eliminatePaso()
     {
-        ciclistaController[] peatones = FindObjectsOfType<ciclistaController>();
+        ciclistaController[] ciclistas = FindObjectsOfType<ciclistaController>();
 
         Destroy(gameObject);
         semaforoEnVerde();
         FindObjectOfType<roadGenerator>().stoppedSpawner = false;
-        foreach (ciclistaController peat in peatones)
+        foreach (ciclistaController ciclista in ciclistas)
         {
-            peat.stopped = false;
-            peat.GetComponent<Animator>().SetBool("stopped", false);
+            ciclista.stopped = false;
+            ciclista.GetComponent<Animator>().SetBool("stopped", false);
         }
     }
 
