@@ -12,7 +12,7 @@ public class pasoController : MonoBehaviour {
     // Use this for initialization
     void Start() {
 
-        if (Random.Range(1, 4) > 1 ? false : true)
+        if (Random.Range(1, 4) == 1)
         {
             Destroy(GetComponent<pasoController>());
             Destroy(GetComponent<BoxCollider2D>());
@@ -20,7 +20,7 @@ public class pasoController : MonoBehaviour {
         } else
         {
             cc = FindObjectOfType<CycleController>();
-            goinRight = Random.Range(1, 3) > 1 ? true : false;
+            goinRight = Random.Range(1, 3) > 1;
 
             for (int i = Random.Range(3, 5); i > 0; i--)
             {
