@@ -23,7 +23,7 @@ public class MovingObject_Start_End_Looping_06ESP : MonoBehaviour
             objectToMove.transform.position = Vector3.MoveTowards(objectToMove.transform.position, currentTarget, moveSpeed * Time.deltaTime);
             if (objectToMove.transform.position == endPoint.position)
             {
-                objectToMove.transform.position = startPoint.transform.position;
+                objectToMove.transform.position = startPoint.position;
             }
             if (objectToMove.transform.position == startPoint.position)
             {

@@ -65,7 +65,7 @@ public class PlayerController04 : MonoBehaviour {
         {
             if (!jumped)
             {
-                Instantiate(jumpEff, dustPos.transform.position, transform.rotation);
+                Instantiate(jumpEff, dustPos.position, transform.rotation);
                 jumped = true;
             }
 
@@ -100,7 +100,7 @@ public class PlayerController04 : MonoBehaviour {
         {
             fallin = false;
             jumped = false;
-            Instantiate(dustEff, dustPos.position, dustPos.transform.rotation);
+            Instantiate(dustEff, dustPos.position, dustPos.rotation);
         }
     }
 
@@ -144,12 +144,12 @@ public class PlayerController04 : MonoBehaviour {
     public void changePrevenID(int id)
     {
         prevenID = id;
-        GameObject.Find("redbtn").gameObject.transform.position = GameObject.Find("btn" + id).gameObject.transform.position;
+        GameObject.Find("redbtn").transform.position = GameObject.Find("btn" + id).transform.position;
     }
 
     public void gameover()
     {
-        gameoverScreen.gameObject.SetActive(true);
+        gameoverScreen.SetActive(true);
         if (puntos > record)
         {
             record = puntos;
@@ -162,7 +162,7 @@ public class PlayerController04 : MonoBehaviour {
     {
         try
         {
-            GameObject.Find("portada").gameObject.SetActive(false);
+            GameObject.Find("portada").SetActive(false);
         }
         catch
         {            
@@ -171,7 +171,7 @@ public class PlayerController04 : MonoBehaviour {
         {
             try
             {
-                GameObject.Find("espacioparajugar").gameObject.SetActive(false);
+                GameObject.Find("espacioparajugar").SetActive(false);
             }
             catch
             {

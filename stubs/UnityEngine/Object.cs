@@ -94,7 +94,6 @@ namespace UnityEngine
             all.Add(this);
         }
 
-        public GameObject gameObject => this;
         internal bool activeInHierarchy => activeSelf && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         public void SetActive(bool value) => activeSelf = value;
         public bool CompareTag(string tag) => this.tag == tag;
